@@ -15,12 +15,12 @@ namespace DailyNumerologyPrediction.Views
     {
        
         string ratio;
-        int mConvertdate;
-        int CustomDate;
-        int One;
-        int Two;
-        int Three;
-        int Four;
+        static int mConvertdate;
+        static int CustomDate;
+        static int One;
+        static int Two;
+        static int Three;
+        static int Four;
         public  static string Name;
         DateTime birthdate;
       
@@ -122,7 +122,7 @@ namespace DailyNumerologyPrediction.Views
             var customDate = DatePickerC.Date;
             this.birthdate = customDate;
             var todayDate = DateTime.Now;
-            GetRatio(customDate, todayDate);
+            ratio = GetRatio(customDate, todayDate);
         }
 
         void DatePicker_Unfocused(System.Object sender, Xamarin.Forms.FocusEventArgs e)
@@ -134,7 +134,7 @@ namespace DailyNumerologyPrediction.Views
             var customDate = DatePickerC.Date;
             this.birthdate = customDate;
             var todayDate = DateTime.Now;
-            GetRatio(customDate, todayDate);
+            ratio = GetRatio(customDate, todayDate);
 
         }
 
@@ -143,7 +143,7 @@ namespace DailyNumerologyPrediction.Views
         /// 1+5+3+2+0+2+4 = 17, then 1+7 = 8, and birth 29 Dec 1999 gives 2+9+1+2+1+9+9+9 = 42, then
         /// 4+2 = 6, so the ratio is "8:6".
         /// </summary>
-        public string GetRatio(DateTime customdate, DateTime todayDate)
+        public static string GetRatio(DateTime customdate, DateTime todayDate)
         {
             // Both helpers write the shared One..Four fields, so each one must fully set them
             // before summing. The order of these two calls does not change the result.
@@ -153,7 +153,7 @@ namespace DailyNumerologyPrediction.Views
 
             // Today's number comes first and the birth number second. Any code that reads the
             // saved ratio depends on this order.
-            ratio = mConvertdate.ToString() + ":" + CustomDate.ToString();
+            var ratio = mConvertdate.ToString() + ":" + CustomDate.ToString();
 
             Numerology.Ratio = ratio;
 
@@ -161,7 +161,7 @@ namespace DailyNumerologyPrediction.Views
         }
 
 
-        public void GetCustom(DateTime date)
+        public static void GetCustom(DateTime date)
         {
             string datepick_day = date.Day.ToString();
             string datepick_month = date.Month.ToString();
@@ -218,7 +218,7 @@ namespace DailyNumerologyPrediction.Views
             }
 
         }
-        public void GetToday(DateTime date)
+        public static void GetToday(DateTime date)
         {
             string datepick_day = date.Day.ToString();
             string datepick_month = date.Month.ToString();

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using DailyNumerologyPrediction.Adapters;
 using DailyNumerologyPrediction.Models;
-using DailyNumerologyPrediction.Resx;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace DailyNumerologyPrediction.Interface
+{
+    public class ICustomEntry : Entry
+    {
+    }
+}
