@@ -36,7 +36,7 @@ namespace DailyNumerologyPrediction.Tests
 
         public void Dispose()
         {
-            Global.SQLiteConnection.Close();
+            Global.SQLiteConnection?.Close();
             Directory.Delete(folder, true);
         }
 
