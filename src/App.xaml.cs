@@ -11,8 +11,8 @@ namespace DailyNumerologyPrediction
         {
             InitializeComponent();
             // CheckDbVersion has no await, so it runs to completion here: the connection is open
-            // and the schema upgraded before SideBar is built.
-            CheckDbVersion();
+            // and the schema upgraded before SideBar is built, and a failure of either stops the start.
+            CheckDbVersion().GetAwaiter().GetResult();
 
             MainPage = new NavigationPage(new Views.SideBar());
         }

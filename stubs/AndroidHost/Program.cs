@@ -1,5 +1,6 @@
 // Stand-in for the Android host: runs the app and reads the user's commands line by line.
 using System;
+using System.Collections.Concurrent;
 using System.Threading;
 
 namespace AndroidHost
@@ -11,6 +12,7 @@ namespace AndroidHost
             Host.Init();
             Host.Start();
             var queue = Host.Platform.MainQueue;
+            var commands = new BlockingCollection<Action>();
             queue.Add(() => { });
             new Thread(() =>
             {
@@ -18,15 +20,17 @@ namespace AndroidHost
                 while ((line = Console.ReadLine()) != null)
                 {
                     var command = line;
-                    queue.Add(() => Host.Command(command));
+                    commands.Add(() => Host.Command(command));
                 }
-                queue.Add(() => Host.Platform.Closed = true);
+                commands.Add(() => Host.Platform.Closed = true);
             }) { IsBackground = true }.Start();
             while (!Host.Platform.Closed)
             {
-                queue.Take()();
-                // Lets the texts a page sets in the background land before the screen is drawn.
-                Thread.Sleep(100);
+                BlockingCollection<Action>.TakeFromAny(new[] { queue, commands }, out var action);
+                action();
+                // Runs what the action handed to the main thread, such as a popup's texts, before the
+                // screen is drawn.
+                Host.RunPending();
                 if (!Host.Platform.Closed)
                     Console.WriteLine(Host.Screen() + Environment.NewLine);
             }

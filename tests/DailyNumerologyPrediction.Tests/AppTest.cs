@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -9,6 +10,7 @@ using System.Threading.Tasks;
 using AndroidHost;
 using DailyNumerologyPrediction.Models;
 using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -75,6 +77,22 @@ namespace DailyNumerologyPrediction.Tests
                 Thread.Sleep(50);
                 Host.RunPending();
             }
+        }
+
+        /// <summary>
+        /// Loads the open popup's texts again and gives the threads its heading was set on. Android lets
+        /// only the main thread change a view; here that is the test's own, which runs the main queue.
+        /// </summary>
+        protected static int[] LoadInterfaceThreads()
+        {
+            var popup = Host.Current;
+            var heading = popup.FindByName<Label>("lblHeading");
+            var threads = new List<int>();
+            heading.Text = "";
+            heading.PropertyChanged += (sender, args) => threads.Add(Environment.CurrentManagedThreadId);
+            var loading = (Task)popup.GetType().GetMethod("LoadInterface").Invoke(popup, null);
+            WaitFor(() => loading.IsCompleted);
+            return threads.ToArray();
         }
 
         /// <summary>

@@ -93,6 +93,7 @@ namespace DailyNumerologyPrediction.Tests
             Assert.Equal(1, Count(StoreListing));
             LikePopup();
             Assert.StartsWith("=== RateAppPopUp ===", Do("tap Yes"));
+            Assert.Equal(new[] { Environment.CurrentManagedThreadId }, LoadInterfaceThreads());
             Do("tap btnYes");
             Assert.Equal(2, Count(StoreListing));
             Assert.False(PopupOpen);
@@ -149,6 +150,7 @@ namespace DailyNumerologyPrediction.Tests
         {
             Host.Start();
             Assert.StartsWith("=== LikeAppPopUp ===", LikePopup());
+            Assert.Equal(new[] { Environment.CurrentManagedThreadId }, LoadInterfaceThreads());
             Do("tap Can't Decide");
             Assert.False(PopupOpen);
             Assert.Equal(0, ApplikeModel.Get().LikeCount);
@@ -173,6 +175,7 @@ namespace DailyNumerologyPrediction.Tests
             Host.Start();
             WaitFor(() => PopupOpen);
             Assert.StartsWith("=== UpdateAppPopUp ===", Host.Screen());
+            Assert.Equal(new[] { Environment.CurrentManagedThreadId }, LoadInterfaceThreads());
             Do("tap Update Now");
             Assert.False(PopupOpen);
             Assert.Equal(1, Count(StoreListing));

@@ -21,7 +21,7 @@ namespace DailyNumerologyPrediction.Views.PopupPages
         /// </summary>
         public async Task LoadInterface()
         {
-            await Task.Run(async () =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = "Daily Numerology Prediction";
                 lblSubheading.Text = "Do you like Daily Numerology Prediction?";

@@ -20,7 +20,7 @@ namespace DailyNumerologyPrediction.Views.PopupPages
 
         public async Task LoadInterface()
         {
-            await Task.Run(async () =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = "Daily Numerology Prediction";
                 lblSubheading.Text = "Will you show your love by rating us 5 * on the play store ?";

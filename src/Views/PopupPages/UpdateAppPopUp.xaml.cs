@@ -18,7 +18,7 @@ namespace DailyNumerologyPrediction.Views.PopupPages
 
         public async Task LoadInterface()
         {
-            await Task.Run(async () =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = "Update Available";
                 lblSubheading.Text = "There's a new version avaialble.";
