@@ -1,7 +1,6 @@
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Rg.Plugins.Popup.Pages;
 namespace DailyNumerologyPrediction.Views.PopupPages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
