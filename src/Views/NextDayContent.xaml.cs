@@ -13,12 +13,12 @@ namespace DailyNumerologyPrediction.Views
         /// Page for one day's reading; the view model gets this page's Navigation so its
         /// previous/next commands can push further pages.
         /// </summary>
-        public NextDayContent(DateTime Birthday, DateTime NextDAy,string name)
+        public NextDayContent(DateTime Birthday, DateTime NextDay,string name)
         {
             InitializeComponent();
             // InitializeComponent must run first, so the named labels exist before bindings to the
             // view model resolve.
-            BindingContext = new NextDayContentViewModel(Birthday,NextDAy,name,Navigation);
+            BindingContext = new NextDayContentViewModel(Birthday,NextDay,name,Navigation);
         }
 
     }
