@@ -86,7 +86,7 @@ namespace DailyNumerologyPrediction.Views
                 Numerology.name = FirstLetterToUpper(NameTxt.Text);
 
                 DependencyService.Get<ISQLite>().SaveDelete();
-                PopulateEmployeeList();
+                ShowPrediction();
             }
             else
             {
@@ -94,12 +94,12 @@ namespace DailyNumerologyPrediction.Views
             }
         }
 
-        public void PopulateEmployeeList()
+        public void ShowPrediction()
         {
             DependencyService.Get<ISQLite>().Getdata(ratio);
 
             // This stores the name as typed, without the capital letter given to Numerology.name.
-            Name = NameTxt.Text.ToString();
+            Name = NameTxt.Text;
 
             // Uses the birthdate set by the picker handlers, not the value parsed back from
             // Numerology.dob.
