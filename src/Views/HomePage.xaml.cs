@@ -259,19 +259,15 @@ namespace DailyNumerologyPrediction.Views
             if (mConvertdate > 9)
             {
                 string convert_string = mConvertdate.ToString();
-                string One_ToString = convert_string.Substring(0, 1);
-                string Two_Tostring = convert_string.Substring(1, 1);
-                int Reduce_One = Convert.ToInt32(One_ToString);
-                int Reduce_Two = Convert.ToInt32(Two_Tostring);
+                int Reduce_One = Convert.ToInt32(convert_string.Substring(0, 1));
+                int Reduce_Two = Convert.ToInt32(convert_string.Substring(1, 1));
                 mConvertdate = Reduce_One + Reduce_Two;
                 if (mConvertdate > 9)
                 {
 
                     string convert_string2 = mConvertdate.ToString();
-                    string One_ToString1 = convert_string2.Substring(0, 1);
-                    string Two_Tostring1 = convert_string2.Substring(1, 1);
-                    int Reduce_One2 = Convert.ToInt32(One_ToString1);
-                    int Reduce_Two2 = Convert.ToInt32(Two_Tostring1);
+                    int Reduce_One2 = Convert.ToInt32(convert_string2.Substring(0, 1));
+                    int Reduce_Two2 = Convert.ToInt32(convert_string2.Substring(1, 1));
                     mConvertdate = Reduce_One2 + Reduce_Two2;
                 }
             }
